@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class EveryPlayWatchReplay : MonoBehaviour {
+
+	void OnClick(){
+		// Plays the last Everyplay recording.
+		EveryplayVideo.PlayLastRecording();
+	}
+}
