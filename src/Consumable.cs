@@ -29,7 +29,7 @@ public class Consumable : MonoBehaviour {
 			tPos.x = Random.Range(-2f, 2f);
 			transform.position = tPos;
 		}
-		transform.Translate(0, 0, -_speed * Time.deltaTime);
+		transform.Translate(0, 0, -_speed * Time.deltaTime, Space.World);
 		transform.Rotate(rot, ang * Time.deltaTime);
 	}
 

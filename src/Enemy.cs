@@ -8,7 +8,7 @@ public class Enemy : MonoBehaviour {
 		if (!EnemyManager.Active)
 			return;
 		Vector3 tPos = transform.position;
-		tPos.z -= Speed * Time.deltaTime;
+		tPos.z -= GameManager.EnemySpeed() * Time.deltaTime;
 		transform.position = tPos;
 
 		// The state flag makes each enemy request the next formation only once, when it passes z

@@ -1,0 +1,45 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts the game as a new process would: statics as at launch, empty PlayerPrefs, the menu loaded.</summary>
+public static class Game
+{
+    static List<(FieldInfo field, object value)> launch;
+
+    public static void Start()
+    {
+        if (launch == null)
+            launch = new[] { typeof(Fish).Assembly, typeof(Engine).Assembly }.SelectMany(a => a.GetTypes())
+                .Where(t => !t.IsGenericTypeDefinition && !t.Name.StartsWith("<"))
+                .Concat(new[] { typeof(Singletone<GooglePlayManager>), typeof(Singletone<GooglePlayConnection>) })
+                .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                .Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null))).ToList();
+        foreach ((FieldInfo field, object value) in launch)
+        {
+            bool collection = value != null && !(value is Array) && value.GetType().GetInterface("ICollection`1") != null;
+            field.SetValue(null, collection ? Activator.CreateInstance(value.GetType()) : value);
+        }
+        Host.Start(null);
+    }
+
+    /// <summary>Level1 loaded from the menu and its first frame run.</summary>
+    public static void Level1()
+    {
+        Start();
+        Host.Run("level 1");
+        Engine.Frame();
+    }
+
+    public static T Get<T>(string name) where T : class
+    {
+        return Engine.Objects.First(o => o.name == name).GetComponent<T>();
+    }
+
+    public static string Text(string name) { return Get<UILabel>(name).text; }
+}
