@@ -67,7 +67,7 @@ public static class Scenes
         Add<AppLiftAds>(Obj("Ads")).showOnStart = true;
     }
 
-    /// <summary>A formation: a box across the lane that scores, and three piranhas leaving the slot gap (0..3) open.</summary>
+    /// <summary>A formation: a box across the lane that scores, behind three piranhas that leave the slot gap (0..3) open.</summary>
     static GameObject Formation(string name, int gap)
     {
         GameObject root = Engine.Prefab(Obj(name));
@@ -76,7 +76,7 @@ public static class Scenes
         for (int slot = 0; slot < 4; slot++)
         {
             if (slot == gap) continue;
-            GameObject piranha = Obj("Piranha", root, slot - 1.5f, 0, 0, "Enemy");
+            GameObject piranha = Obj("Piranha", root, slot - 1.5f, 0, -0.6f, "Enemy");
             Add<SphereCollider>(piranha).radius = 0.35f;
             Add<Animator>(piranha);
         }

@@ -28,11 +28,33 @@ public static class Game
         Host.Start(null);
     }
 
-    /// <summary>Level1 loaded from the menu and its first frame run.</summary>
-    public static void Level1()
+    /// <summary>Level1 loaded from the menu and its first frame run; the help panels seen before unless asked.</summary>
+    public static void Level1(bool helpSeen = true)
     {
         Start();
+        if (helpSeen) foreach (string help in new[] { "FoodHelp", "GreenHelp", "BlackHelp" }) PlayerPrefs.SetInt(help, 1);
         Host.Run("level 1");
+        Engine.Frame();
+    }
+
+    /// <summary>The first tap and the countdown: the fish and the enemies go.</summary>
+    public static void Play()
+    {
+        Host.Tap(100, 400);
+        Host.Wait(2.2f);
+    }
+
+    public static Transform Fish { get { return Engine.Objects.First(o => o.name == "Fish").transform; } }
+
+    public static GameObject[] Formations { get { return Engine.Objects.Where(o => o.GetComponent<Enemy>() != null).ToArray(); } }
+
+    /// <summary>Puts a scene object where the fish is, so that they touch on the next frame.</summary>
+    public static void Touch(string name)
+    {
+        GameObject o = Engine.Objects.First(x => x.name == name);
+        o.SetActive(true);
+        Engine.Frame();
+        o.transform.position = Fish.position;
         Engine.Frame();
     }
 
