@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -33,6 +34,12 @@ public static class Game
     {
         Start();
         if (helpSeen) foreach (string help in new[] { "FoodHelp", "GreenHelp", "BlackHelp" }) PlayerPrefs.SetInt(help, 1);
+        Level1Again();
+    }
+
+    /// <summary>Level1 loaded again, as a new scene, and its first frame run.</summary>
+    public static void Level1Again()
+    {
         Host.Run("level 1");
         Engine.Frame();
     }
@@ -61,6 +68,24 @@ public static class Game
     public static T Get<T>(string name) where T : class
     {
         return Engine.Objects.First(o => o.name == name).GetComponent<T>();
+    }
+
+    /// <summary>The fish grabbed: it dies and the save-me offer comes.</summary>
+    public static void Die()
+    {
+        Fish.GetComponent<global::Fish>().OnGrab();
+        Host.Wait(1.6f);
+    }
+
+    /// <summary>What the services print to standard output while the action runs.</summary>
+    public static string Output(Action action)
+    {
+        var output = new StringWriter();
+        TextWriter stdout = Console.Out;
+        Console.SetOut(output);
+        try { action(); }
+        finally { Console.SetOut(stdout); }
+        return output.ToString();
     }
 
     public static string Text(string name) { return Get<UILabel>(name).text; }
