@@ -12,7 +12,6 @@ public enum HttpMethod { GET, POST, DELETE }
 public class FBResult
 {
     public string Error;
-    public string Text;
 }
 
 public static class FB
@@ -25,13 +24,13 @@ public static class FB
     {
         IsLoggedIn = true;
         Console.WriteLine("Facebook: logged in (" + scope + ")");
-        callback(new FBResult { Text = "{}" });
+        callback(new FBResult());
     }
 
     public static void API(string query, HttpMethod method, FacebookDelegate callback, WWWForm formData)
     {
         string fields = string.Join(", ", formData.files.Select(f => f.field + "=" + f.fileName + " (" + f.data.Length + " bytes)"));
         Console.WriteLine("Facebook: " + method + " " + query + " " + fields);
-        callback(new FBResult { Text = "{\"id\":\"1\"}" });
+        callback(new FBResult());
     }
 }

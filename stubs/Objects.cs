@@ -56,7 +56,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return (Transform)components[0]; } }
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return active; } }
 
         public bool activeInHierarchy
@@ -108,13 +107,10 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return owner; } }
         public Transform transform { get { return owner.transform; } }
-        public string tag { get { return owner.tag; } set { owner.tag = value; } }
         public Collider collider { get { return owner.collider; } }
         public Renderer renderer { get { return owner.renderer; } }
 
         public T GetComponent<T>() where T : class { return owner.GetComponent<T>(); }
-
-        public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 
         internal virtual Component Copy() { return (Component)MemberwiseClone(); }
     }

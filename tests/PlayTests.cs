@@ -180,7 +180,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void ResumedRunUnlocksAtOnceGoldAddsACoin()
+    public void ResumedRunUnlocksAtOnceGoldAddsACoinAndFoodMovesDownTheLane()
     {
         Game.Start();
         PlayerPrefs.SetInt("SaveMe", 40);
@@ -197,6 +197,11 @@ public class PlayTests
         Game.Touch("Gold");
         Assert.Equal(1, GameBillingManager.gAmount);
         Assert.Null(Engine.Find("Gold"));
+        Host.Wait(2.2f);
+        Vector3 food = Engine.Find("Food0").transform.position;
+        Host.Wait(0.5f);
+        Assert.InRange(food.z - Engine.Find("Food0").transform.position.z, 1f, 2.2f);
+        Assert.Equal(food.x, Engine.Find("Food0").transform.position.x, 3);
     }
 
     [Fact]
