@@ -77,7 +77,7 @@ public static class Scenes
         {
             if (slot == gap) continue;
             GameObject piranha = Obj("Piranha", root, slot - 1.5f, 0, -0.6f, "Enemy");
-            Add<SphereCollider>(piranha).radius = 0.35f;
+            Add<SphereCollider>(piranha).radius = 0.32f;
             Add<Animator>(piranha);
         }
         return root;
