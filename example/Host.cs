@@ -84,7 +84,7 @@ public static class Host
 
     public static string Where(string name)
     {
-        GameObject o = Engine.Objects.FirstOrDefault(x => x.name == name && x.activeInHierarchy) ?? Engine.Objects.FirstOrDefault(x => x.name == name);
+        GameObject o = Engine.Find(name) ?? Engine.Objects.FirstOrDefault(x => x.name == name);
         return o == null ? "no object " + name : name + ": " + o.transform.position + (o.activeInHierarchy ? " active" : " inactive");
     }
 }

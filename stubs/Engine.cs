@@ -255,9 +255,12 @@ namespace UnityEngine
             }
         }
 
-        static void Call(GameObject go, string method, object arg)
+        /// <summary>Calls the method on every component of the object; true when one had it.</summary>
+        internal static bool Call(GameObject go, string method, object arg)
         {
-            foreach (Component c in go.components.ToList()) Call(c, method, arg);
+            bool received = false;
+            foreach (Component c in go.components.ToList()) received |= Call(c, method, arg);
+            return received;
         }
 
         static bool Overlap(Collider a, Collider b)

@@ -93,9 +93,7 @@ namespace UnityEngine
         /// <summary>Calls the method, private ones too, on every component of this object.</summary>
         public void SendMessage(string methodName, SendMessageOptions options)
         {
-            bool received = false;
-            foreach (Component c in components.ToArray()) received |= Engine.Call(c, methodName, null);
-            if (!received && options == SendMessageOptions.RequireReceiver)
+            if (!Engine.Call(this, methodName, null) && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
         }
     }

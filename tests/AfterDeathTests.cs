@@ -7,7 +7,7 @@ public class AfterDeathTests
 {
     static void At(float y, string name)
     {
-        Assert.InRange(Engine.Objects.First(o => o.name == name).transform.localPosition.y, y - 5f, y + 5f);
+        Assert.InRange(Game.Get<Transform>(name).localPosition.y, y - 5f, y + 5f);
     }
 
     [Fact]

@@ -51,14 +51,14 @@ public static class Game
         Host.Wait(2.2f);
     }
 
-    public static Transform Fish { get { return Engine.Objects.First(o => o.name == "Fish").transform; } }
+    public static Transform Fish { get { return Get<Transform>("Fish"); } }
 
     public static GameObject[] Formations { get { return Engine.Objects.Where(o => o.GetComponent<Enemy>() != null).ToArray(); } }
 
     /// <summary>Puts a scene object where the fish is, so that they touch on the next frame.</summary>
     public static void Touch(string name)
     {
-        GameObject o = Engine.Objects.First(x => x.name == name);
+        GameObject o = Get<Transform>(name).gameObject;
         o.SetActive(true);
         Engine.Frame();
         o.transform.position = Fish.position;

@@ -46,7 +46,7 @@ public class StartTests
     {
         Game.Start();
         SpriteRenderer image = Game.Get<SpriteRenderer>("TapToPlay");
-        GameObject loading = Engine.Objects.First(o => o.name == "Loading");
+        GameObject loading = Game.Get<Transform>("Loading").gameObject;
         Host.Wait(0.2f);
         float before = image.color.a;
         Host.Wait(0.5f);
