@@ -31,9 +31,9 @@ public static class Host
         string arg = string.Join(" ", words.Skip(1));
         switch (words[0])
         {
-            case "tap": Tap(Number(words[1]), Number(words[2])); break;
+            case "tap" when words.Length > 2 && Number(words[1], out float x) && Number(words[2], out float y): Tap(x, y); break;
             case "click": Click(arg); break;
-            case "wait": Wait(Number(arg)); break;
+            case "wait" when Number(arg, out float seconds): Wait(seconds); break;
             case "show": foreach (string s in Show()) Console.WriteLine(s); break;
             case "where": Console.WriteLine(Where(arg)); break;
             case "level":
@@ -46,7 +46,7 @@ public static class Host
         return true;
     }
 
-    static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+    static bool Number(string s, out float n) { return float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out n); }
 
     /// <summary>Button 0 pressed at a screen point (origin bottom left) for one frame.</summary>
     public static void Tap(float x, float y)

@@ -37,7 +37,9 @@ namespace UnityEngine
             indices[name] = index;
         }
 
-        internal static int IndexOf(string name) { return indices[name]; }
+        internal static int IndexOf(string name) { return indices.TryGetValue(name, out int index) ? index : -1; }
+
+        internal static bool Has(int index) { return builders.ContainsKey(index); }
 
         /// <summary>Unloads the scene, builds the one at index, then wakes what it made.</summary>
         public static void Load(int index)

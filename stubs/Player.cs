@@ -35,10 +35,16 @@ namespace UnityEngine
     {
         public static int targetFrameRate = -1;
 
-        /// <summary>The scene changes at the end of the frame.</summary>
-        public static void LoadLevel(int index) { Engine.pendingLevel = index; }
+        /// <summary>The scene changes at the end of the frame; one not in the build is logged and the scene stays.</summary>
+        public static void LoadLevel(int index) { Load(index, "with build index: " + index); }
 
-        public static void LoadLevel(string name) { Engine.pendingLevel = Engine.IndexOf(name); }
+        public static void LoadLevel(string name) { Load(Engine.IndexOf(name), "'" + name + "'"); }
+
+        static void Load(int index, string scene)
+        {
+            if (Engine.Has(index)) Engine.pendingLevel = index;
+            else Debug.LogError("Scene " + scene + " couldn't be loaded because it has not been added to the build settings");
+        }
     }
 
     public static class Debug
