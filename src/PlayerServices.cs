@@ -8,10 +8,9 @@ public class PlayerServices : MonoBehaviour { // class used anywhere in scene
     
     
     /// <summary>
-    /// Queued and best scores go to this name; Leaderboards sends its immediate scores under its
-    /// own constant.
+    /// Queued and best scores go to this name, the board that Leaderboards and Panel send to.
     /// </summary>
-    private const string LEADERBOARD_NAME = "leaderboard_test_high_score"; // This is the first leaderboard in my list, for test
+    private const string LEADERBOARD_NAME = "leaderboard_high_score";
     private const string LEADERBOARD_ID = "YOUR_LEADERBOARD_ID"; // same but for id, for test
     
     public static bool submitWaiting;   // this check, next start app, was score not submitted
@@ -47,6 +46,11 @@ public class PlayerServices : MonoBehaviour { // class used anywhere in scene
     /// connection at once.
     /// </summary>
     void StartService() {
+        // Listeners of an earlier Init come off first, so each handler is hooked once.
+        Singletone<GooglePlayConnection>.instance.removeEventListener(GooglePlayConnection.PLAYER_CONNECTED, OnPlayerConnected);
+        Singletone<GooglePlayConnection>.instance.removeEventListener(GooglePlayConnection.PLAYER_DISCONNECTED, OnPlayerDisconnected);
+        Singletone<GooglePlayManager>.instance.removeEventListener(GooglePlayManager.ACHIEVEMENT_UPDATED, OnAchivmentUpdated);
+        Singletone<GooglePlayManager>.instance.removeEventListener(GooglePlayManager.SCORE_SUBMITED, OnScoreSubmited);
         Singletone<GooglePlayConnection>.instance.addEventListener(GooglePlayConnection.PLAYER_CONNECTED, OnPlayerConnected);
         Singletone<GooglePlayConnection>.instance.addEventListener(GooglePlayConnection.PLAYER_DISCONNECTED, OnPlayerDisconnected);
         

@@ -14,6 +14,6 @@ public class Rotator : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		transform.RotateAround (transform.localPosition, rot, ang * Time.deltaTime);
+		transform.RotateAround (transform.position, rot, ang * Time.deltaTime);
 	}
 }

@@ -9,7 +9,7 @@ public class SetFontSize : MonoBehaviour
 		UILabel cur = gameObject.GetComponent<UILabel>();
 		if (cur)
         {
-			cur.fontSize = Mathf.CeilToInt((Screen.height / defaultScreenHeight + 1) * size);
+			cur.fontSize = Mathf.CeilToInt(((float)Screen.height / defaultScreenHeight + 1) * size);
 		}
 	
 	}

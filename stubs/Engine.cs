@@ -189,7 +189,11 @@ namespace UnityEngine
                 c.gameObject.components.Remove(c);
                 return;
             }
-            var go = (GameObject)obj;
+            if (!(obj is GameObject go))
+            {
+                obj.destroyed = true;
+                return;
+            }
             foreach (GameObject o in Tree(go)) Kill(o);
             go.transform.parent = null;
         }

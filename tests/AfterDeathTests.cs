@@ -173,7 +173,7 @@ public class AfterDeathTests
         Assert.Contains("leaderboards: none", Game.Output(() => Host.Click("Leaderboards")));
         Host.Wait(0.1f);
         Assert.Equal(GPConnectionState.STATE_CONNECTED, GooglePlayConnection.state);
-        Assert.NotNull(GooglePlayManager.instance.GetLeaderBoard("leaderboard_test_high_score"));
+        Assert.Equal(4, GooglePlayManager.instance.GetLeaderBoard("leaderboard_high_score").GetCurrentPlayerScore(GPBoardTimeSpan.ALL_TIME, GPCollectionType.GLOBAL).score);
 
         Fish.score = 9;
         Assert.Contains("leaderboard_high_score 9", Game.Output(() => Host.Click("Leaderboards")));

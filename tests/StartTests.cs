@@ -115,6 +115,10 @@ public class StartTests
             Assert.NotNull(Engine.Find("Bubbles(Clone)"));
             Host.Wait(1.1f);
             Assert.Null(Engine.Find("Bubbles(Clone)"));
+
+            Screen.height = 1200;
+            Game.Level1Again();
+            Assert.Equal(75, Game.Get<UILabel>("Title").fontSize);
         }
         finally
         {
