@@ -46,11 +46,8 @@ public class PlayerServices : MonoBehaviour { // class used anywhere in scene
     /// connection at once.
     /// </summary>
     void StartService() {
-        // Listeners of an earlier Init come off first, so each handler is hooked once.
-        Singletone<GooglePlayConnection>.instance.removeEventListener(GooglePlayConnection.PLAYER_CONNECTED, OnPlayerConnected);
-        Singletone<GooglePlayConnection>.instance.removeEventListener(GooglePlayConnection.PLAYER_DISCONNECTED, OnPlayerDisconnected);
-        Singletone<GooglePlayManager>.instance.removeEventListener(GooglePlayManager.ACHIEVEMENT_UPDATED, OnAchivmentUpdated);
-        Singletone<GooglePlayManager>.instance.removeEventListener(GooglePlayManager.SCORE_SUBMITED, OnScoreSubmited);
+        // OnDestroy takes off the listeners of an earlier Init first, so each handler is hooked once.
+        OnDestroy();
         Singletone<GooglePlayConnection>.instance.addEventListener(GooglePlayConnection.PLAYER_CONNECTED, OnPlayerConnected);
         Singletone<GooglePlayConnection>.instance.addEventListener(GooglePlayConnection.PLAYER_DISCONNECTED, OnPlayerDisconnected);
         
