@@ -61,9 +61,9 @@ public class EnemyManager : MonoBehaviour {
 			Instantiate(formationsCenter[valC], InstatiatePosition, Quaternion.identity);
 			break;
 		}
-		int translate = Random.Range(0, enemySnds.Length);
+		int idx = Random.Range(0, enemySnds.Length);
 		// Random clip at a random low volume of 0.1..0.4.
-		AudioSource.PlayClipAtPoint(enemySnds[translate], Vector3.zero, Random.Range(0.1f, 0.4f));
+		AudioSource.PlayClipAtPoint(enemySnds[idx], Vector3.zero, Random.Range(0.1f, 0.4f));
 	}
 	
 	void Awake () {

@@ -252,8 +252,8 @@ public class Fish : MonoBehaviour {
 
 	void PlaySplash(bool big) {
 		// The big flag is ignored; a big splash clip always plays.
-		int translate = Random.Range(0, bigSplashs.Length);
-		AudioSource.PlayClipAtPoint(bigSplashs[translate], Vector3.zero, Random.Range(0.5f, 0.9f));
+		int idx = Random.Range(0, bigSplashs.Length);
+		AudioSource.PlayClipAtPoint(bigSplashs[idx], Vector3.zero, Random.Range(0.5f, 0.9f));
 	}
 
 	public void OnGrab() {

@@ -192,8 +192,8 @@ public class GameManager : MonoBehaviour
         if (musicCnt == 0)
             return;
         musicCnt--;
-        int cnt = Random.Range(0, tensionSnds.Length);
-        AudioSource.PlayClipAtPoint(tensionSnds[cnt], Vector3.zero, Random.Range(0.3f, 0.8f));
+        int idx = Random.Range(0, tensionSnds.Length);
+        AudioSource.PlayClipAtPoint(tensionSnds[idx], Vector3.zero, Random.Range(0.3f, 0.8f));
         if (musicCnt > 0) {
             Invoke("PlayTension", 5);
         }

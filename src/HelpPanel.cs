@@ -12,7 +12,7 @@ public class HelpPanel : MonoBehaviour
 	// Use this for initialization
 	void Awake ()
     {
-        transform.localPosition = new Vector3(0, 1490, 0);
+        transform.localPosition = new Vector3(0, outY, 0);
         info.SetActive(false);
 	}
 	

@@ -20,9 +20,9 @@ public class Terrain : MonoBehaviour
         Instance = this;
         list = new Transform[transform.childCount];
         int count = 0;
-        foreach (object t in transform)
+        foreach (Transform t in transform)
         {
-            list[count] = t as Transform;
+            list[count] = t;
             count++;
         }
     }
