@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 9 to 16: save me, the game-over panel, the shop, billing, leaderboards, Facebook and recording.</summary>
+/// <summary>Save me, the game-over panel, the shop, billing, leaderboards, Facebook and recording.</summary>
 public class AfterDeathTests
 {
     static void At(float y, string name)

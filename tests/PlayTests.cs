@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 3 to 8: Level1's start, the fish, formations, consumables, death and the help panels.</summary>
+/// <summary>Level1's start, the fish, formations, consumables, death and the help panels.</summary>
 public class PlayTests
 {
     static float GapX(GameObject formation)

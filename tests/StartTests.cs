@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1, 2, 17 and 18: the menu, the tap-to-play image, Retry and Menu, the scene dressing.</summary>
+/// <summary>The menu, the tap-to-play image, Retry and Menu, the scene dressing.</summary>
 public class StartTests
 {
     [Fact]
