@@ -3,7 +3,6 @@ using UnityEngine;
 public class Enemy : MonoBehaviour {
 
 	bool state;
-	float Speed = 2.82f;
 	void Update () {
 		if (!EnemyManager.Active)
 			return;
