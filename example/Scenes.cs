@@ -83,6 +83,17 @@ public static class Scenes
         return root;
     }
 
+    /// <summary>Something to eat or take: a Consumable with a collider, moving down the lane.</summary>
+    static GameObject Item(string name, GameObject parent, float x, float z, string tag)
+    {
+        GameObject item = Obj(name, parent, x, 0, z, tag);
+        Consumable c = Add<Consumable>(item);
+        c.minSpeed = 2.5f;
+        c.maxSpeed = 3.5f;
+        Add<SphereCollider>(item).radius = 0.3f;
+        return item;
+    }
+
     static GameObject Effect(string name, float time)
     {
         GameObject prefab = Engine.Prefab(Obj(name));
@@ -142,17 +153,9 @@ public static class Scenes
         for (int i = 0; i < 10; i++)
         {
             bool black = i == 3 || i == 7;
-            GameObject item = Obj(black ? "BlackPill" + i : "Food" + i, consumables, (i % 4) - 1.5f, 0, 10 + i, black ? "TabletBlack" : "Food");
-            Consumable c = Add<Consumable>(item);
-            c.minSpeed = 2.5f;
-            c.maxSpeed = 3.5f;
-            Add<SphereCollider>(item).radius = 0.3f;
+            Item(black ? "BlackPill" + i : "Food" + i, consumables, (i % 4) - 1.5f, 10 + i, black ? "TabletBlack" : "Food");
         }
-        GameObject burnFat = Obj("BurnFat", null, 1, 0, 15, "TabletBurnFat");
-        Consumable pill = Add<Consumable>(burnFat);
-        pill.minSpeed = 2.5f;
-        pill.maxSpeed = 3.5f;
-        Add<SphereCollider>(burnFat).radius = 0.3f;
+        GameObject burnFat = Item("BurnFat", null, 1, 15, "TabletBurnFat");
         GameObject gold = Obj("Gold", null, 0, 0, 12, "Gold");
         Add<Gold>(gold);
         Add<SphereCollider>(gold).radius = 0.3f;
